@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace BelsaNor.Controls
+{
+    public class EditorWithScrollbar : Xamarin.Forms.Editor
+    {
+        public EditorWithScrollbar()
+        {
+            FontFamily = Device.RuntimePlatform == "Android" ? "Fonts/MyriadPro-Regular.otf#Myriad Pro" : "Fonts/MyriadPro-Regular.otf";
+        }
+    }
+}

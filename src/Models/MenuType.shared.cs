@@ -14,7 +14,7 @@ namespace BelsaNor.Models
         Cikis,
         YeniBilgi,
         UyeProfil,
-        Giris
-
+        Giris,
+        Ayarlar
     }
 }

@@ -2,16 +2,13 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using static BelsaNor.Models.DbSets.Kullanici;
 using static BelsaNor.RootPage;
 using BelsaNor.Models;
 using Xamarin.Essentials;
 
-using static BelsaNor.Extensions.MySettings;
 
 using BelsaNor.Controls;
 using BelsaNor.ViewModels;
-using BelsaNor.Resources;
 
 namespace BelsaNor.Views
 {

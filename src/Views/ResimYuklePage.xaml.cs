@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using FFImageLoading;
 using BelsaNor.Controls;
 using BelsaNor.Interface;
 using Plugin.Media;

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using BelsaNor.Helper;
 using BelsaNor.Models;
+using BelsaNor.Provider;
 using BelsaNor.ViewModels;
 using BelsaNor.Views;
 using Xamarin.Forms;
@@ -54,6 +56,17 @@ namespace BelsaNor
 
         public static async Task NavigateAsync(MenuType tip, bool animated)
         {
+            // Signing out forgets the stored password and platform (the e-mail stays to fill the
+            // sign-in form) and shows the home page signed out.
+            if (tip == MenuType.Cikis)
+            {
+                ServiceManager.OturumuKapat(CustomSettings.UserName);
+                CustomSettings.Password = "";
+                CustomSettings.Platform = "";
+                App.girisYapan = null;
+                tip = MenuType.Anasayfa;
+            }
+
             // The three values are set before the page is built: TopBar, BottomBar and the
             // pages' refresh subscriptions read them in their constructors.
             Son = tip;
@@ -67,6 +80,7 @@ namespace BelsaNor
                 case MenuType.Yeni: sayfa = new ResimYuklePage(); break;
                 case MenuType.Profilim: sayfa = new ProfilDuzenlePage(); break;
                 case MenuType.Giris: sayfa = new LoginPage(); break;
+                case MenuType.UyeProfil: sayfa = new UyeProfilPage(); break;
                 default: sayfa = new AnasayfaPage(); break;
             }
             durumlar.Add(sayfa, new Durum { Son = Son, SayfaBaslik = SayfaBaslik, RefreshVarMi = RefreshVarMi });

@@ -236,6 +236,9 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
                     work();
                     busy = true;
                 }
+                // Pages that are drawn are platform-enabled; Forms holds their alerts until then.
+                foreach (var page in new[] { App.MainPage, Shown, Top }.Where(p => p != null && !p.IsPlatformEnabled))
+                    page.IsPlatformEnabled = busy = true;
                 if (Shown != shown)
                 {
                     var old = shown;

@@ -81,6 +81,7 @@ namespace BelsaNor
                 case MenuType.Profilim: sayfa = new ProfilDuzenlePage(); break;
                 case MenuType.Giris: sayfa = new LoginPage(); break;
                 case MenuType.UyeProfil: sayfa = new UyeProfilPage(); break;
+                case MenuType.YeniBilgi: sayfa = new YeniGonderiPage(); break;
                 default: sayfa = new AnasayfaPage(); break;
             }
             durumlar.Add(sayfa, new Durum { Son = Son, SayfaBaslik = SayfaBaslik, RefreshVarMi = RefreshVarMi });

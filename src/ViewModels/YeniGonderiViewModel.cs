@@ -16,6 +16,7 @@ namespace BelsaNor.ViewModels
         public YeniGonderiViewModel()
         {
             Aciklama = "";
+            IsFormVisible = true;
         }
 
         public async Task Send()

@@ -1,4 +1,8 @@
+using BelsaNor.Helper;
 using BelsaNor.Models;
+using BelsaNor.Provider;
+using BelsaNor.Views;
+using Plugin.Connectivity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -21,11 +25,28 @@ namespace BelsaNor
         {
             InitializeComponent();
 
-            MainPage = new RootPage();
+            if (CrossConnectivity.Current.IsConnected)
+                MainPage = new RootPage();
+            else
+                MainPage = new InternetHata();
         }
 
-        protected override void OnStart()
+        protected override async void OnStart()
         {
+            if (MainPage is InternetHata)
+                return;
+
+            // A stored sign-in signs the member in again; refused, the app stays signed out.
+            switch (CustomSettings.Platform)
+            {
+                case "m":
+                    await ServiceManager.GirisYap(new GirisYapModel { UserName = CustomSettings.UserName, Password = CustomSettings.Password, PlayerID = OneSignalPlayerId });
+                    break;
+                case "f":
+                case "g":
+                    await ServiceManager.KayitOl(new KayitOlModel { eposta = CustomSettings.UserName, tur = CustomSettings.Platform, PlayerID = OneSignalPlayerId });
+                    break;
+            }
             RootPage.NavigateAsync(MenuType.Anasayfa, false);
         }
     }

@@ -1,7 +1,10 @@
+using System;
 using System.Threading.Tasks;
+using BelsaNor.Helper;
 using BelsaNor.Interface;
 using BelsaNor.Models;
 using BelsaNor.Provider;
+using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Xamarin.Forms;
 
@@ -14,6 +17,11 @@ namespace BelsaNor.ViewModels
     public class LoginViewModel : BaseViewModel
     {
         private bool _isbusy;
+
+        /// <summary>
+        /// The app's client ids at Facebook and Google, given by the platform head.
+        /// </summary>
+        public static string FacebookClientId, GoogleClientId;
 
         public string Tur { get; set; }
         public LoginUser UserAccounts { get; set; }
@@ -66,6 +74,43 @@ namespace BelsaNor.ViewModels
             SonucuGoster(sonuc);
         }
 
+        /// <summary>
+        /// Signs in with the platform's OAuth2 flow; the account's profile registers the member,
+        /// or signs in the one with that e-mail.
+        /// </summary>
+        void SosyalGiris(string tur, string clientId, string scope, string authorizeUrl, string redirectUrl)
+        {
+            var oauth = DependencyService.Get<IOAuth2Service>();
+            EventHandler<string> basarili = null, hata = null;
+            EventHandler iptal = null;
+            // One of the three events ends the attempt, so all three handlers go with it.
+            void Birak()
+            {
+                oauth.OnSuccess -= basarili;
+                oauth.OnError -= hata;
+                oauth.OnCancel -= iptal;
+            }
+            basarili = async (s, profilJson) =>
+            {
+                Birak();
+                var profil = JsonConvert.DeserializeObject<FacebookProfileModel>(profilJson);
+                IsBusy = true;
+                var sonuc = await ServiceManager.KayitOl(new KayitOlModel { eposta = profil.Email, isim = profil.FirstName + " " + profil.LastName, tur = tur, PlayerID = App.OneSignalPlayerId });
+                IsBusy = false;
+                SonucuGoster(sonuc);
+            };
+            hata = (s, mesaj) =>
+            {
+                Birak();
+                DependencyService.Get<IToastMessage>().ShowMessage("Giriş Yapılamadı. " + mesaj);
+            };
+            iptal = (s, e) => Birak();
+            oauth.OnSuccess += basarili;
+            oauth.OnError += hata;
+            oauth.OnCancel += iptal;
+            oauth.Authenticate(clientId, scope, new Uri(authorizeUrl), new Uri(redirectUrl));
+        }
+
         void SonucuGoster(UserModel sonuc)
         {
             if (sonuc.Basarili)
@@ -93,6 +138,24 @@ namespace BelsaNor.ViewModels
             get
             {
                 return !IsBusy;
+            }
+        }
+
+        public Command FbLoginCommand
+        {
+            get
+            {
+                return new Command(() => SosyalGiris("f", FacebookClientId, "email public_profile",
+                    "https://www.facebook.com/dialog/oauth/", "https://www.facebook.com/connect/login_success.html"));
+            }
+        }
+
+        public Command GoogleLoginCommand
+        {
+            get
+            {
+                return new Command(() => SosyalGiris("g", GoogleClientId, "email profile",
+                    "https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/approval"));
             }
         }
 

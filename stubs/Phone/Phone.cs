@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using BelsaNor;
+using BelsaNor.Helper;
 using BelsaNor.Interface;
 using BelsaNor.Provider;
 using Plugin.Connectivity;
@@ -27,6 +28,7 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
     readonly List<string> toasts = new();
     readonly ConditionalWeakTable<ItemsView, Tuple<IEnumerable, List<View>>> items = new();
     static int requests;
+    readonly SignIn signIn = new();
     AlertArguments alert;
     Page shown;
 
@@ -48,6 +50,7 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
         Device.PlatformServices = this;
         DependencyService.RegisterSingleton<IToastMessage>(this);
         DependencyService.RegisterSingleton<ISystemResourcesProvider>(this);
+        DependencyService.RegisterSingleton<IOAuth2Service>(signIn);
         MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => alert = args);
         CrossConnectivity.Current.AirplaneMode = airplaneMode;
         if (!string.IsNullOrEmpty(serviceUrl))
@@ -76,6 +79,7 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
                 case "answer": Answer(rest); break;
                 case "gallery": CrossMedia.Current.NextPickedPhoto = Path.GetFullPath(rest); break;
                 case "camera": CrossMedia.Current.NextTakenPhoto = Path.GetFullPath(rest); break;
+                case "signin": signIn.Finish(rest.Split(' '), Toast); break;
                 default: Toast("(bilinmeyen komut: " + line + ")"); break;
             }
         });
@@ -99,6 +103,8 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
         }
         if (alert != null)
             text.AppendLine($"[{alert.Title}: {alert.Message}] [{alert.Accept}] [{alert.Cancel}]");
+        if (signIn.Network != null)
+            text.AppendLine($"[Giriş isteği: {signIn.Network}]");
         lock (toasts)
         {
             toasts.ForEach(t => text.AppendLine("Toast: " + t));
@@ -257,6 +263,38 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
         finally
         {
             SynchronizationContext.SetSynchronizationContext(previous);
+        }
+    }
+
+    /// <summary>
+    /// The platform sign-in: Authenticate shows which network asks, and only the person's
+    /// "signin EMAIL FIRST LAST" or "signin cancel" finishes it.
+    /// </summary>
+    class SignIn : IOAuth2Service
+    {
+        public event EventHandler<string> OnSuccess;
+        public event EventHandler<string> OnError;
+        public event EventHandler OnCancel;
+        public string Network { get; private set; }
+
+        public void Authenticate(string clientId, string scope, Uri authorizeUrl, Uri redirectUrl) => Network = authorizeUrl.Host;
+
+        public void Finish(string[] words, Action<string> toast)
+        {
+            if (Network == null)
+                toast("(bekleyen giriş yok)");
+            else if (words[0] == "cancel")
+            {
+                Network = null;
+                OnCancel?.Invoke(this, EventArgs.Empty);
+            }
+            else if (words.Length < 3)
+                OnError?.Invoke(this, "eksik hesap bilgisi");
+            else
+            {
+                Network = null;
+                OnSuccess?.Invoke(this, System.Text.Json.JsonSerializer.Serialize(new { email = words[0], first_name = words[1], last_name = string.Join(" ", words[2..]) }));
+            }
         }
     }
 

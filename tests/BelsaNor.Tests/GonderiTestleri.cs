@@ -25,7 +25,9 @@ namespace BelsaNor.Tests
             Assert.Equal(3, telefon.Command("tap Galeriden").Split("(fotoğraf)").Length - 1);
             Assert.Equal(2, telefon.Command("tap Sil 3").Split("(fotoğraf)").Length - 1);
 
-            Assert.StartsWith("== YeniGonderiPage ==", telefon.Command("tap İLERİ ->"));
+            Assert.StartsWith("== YeniGonderiPage ==\nYeni Gönderi", telefon.Command("tap İLERİ ->"));
+            Assert.StartsWith("== ResimYuklePage ==\nYeni Yükle", telefon.Command("back"));
+            telefon.Command("tap İLERİ ->");
             telefon.Command("type Açıklamanızı yazın iki fotoğraf " + ben.id);
             var ekran = telefon.Command("tap PAYLAŞ");
             Assert.StartsWith("== AnasayfaPage ==", ekran);

@@ -34,7 +34,7 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
 
     static Phone()
     {
-        // Service calls under way count as work that has not settled.
+        // Service calls under way count as work that has not settled, as does queued pool work.
         ActivitySource.AddActivityListener(new ActivityListener
         {
             ShouldListenTo = s => s.Name == "System.Net.Http",
@@ -253,7 +253,7 @@ public class Phone : IPlatformServices, IToastMessage, ISystemResourcesProvider
                     shown?.SendAppearing();
                     busy = true;
                 }
-                if (busy || Volatile.Read(ref requests) > 0)
+                if (busy || Volatile.Read(ref requests) > 0 || ThreadPool.PendingWorkItemCount > 0)
                     quiet.Restart();
                 else if (quiet.ElapsedMilliseconds > 400)
                     break;

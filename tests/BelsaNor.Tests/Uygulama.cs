@@ -22,6 +22,9 @@ namespace BelsaNor.Tests
 
         static string ServisiBaslat()
         {
+            // A test blocks its pool thread while the phone settles; the service and the app's
+            // requests need others at once.
+            ThreadPool.SetMinThreads(16, 16);
             var app = OrguApi.Olustur(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" });
             app.Start();
             return app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First() + "/api/";

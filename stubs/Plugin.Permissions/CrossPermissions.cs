@@ -6,8 +6,8 @@ using Plugin.Permissions.Abstractions;
 
 namespace Plugin.Permissions.Abstractions
 {
-    public enum Permission { Camera, Storage, Photos }
-    public enum PermissionStatus { Denied, Granted, Unknown }
+    public enum Permission { Camera }
+    public enum PermissionStatus { Denied, Granted }
 }
 
 namespace Plugin.Permissions

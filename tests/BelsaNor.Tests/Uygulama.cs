@@ -30,7 +30,7 @@ namespace BelsaNor.Tests
             return app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First() + "/api/";
         }
 
-        /// <summary>A fresh start of the app; keepSettings is a restart that finds the stored settings.</summary>
+        /// <summary>A fresh start of the app; ayarlarKalsin is a restart that finds the stored settings.</summary>
         public static Phone Ac(bool ucakModu = false, bool ayarlarKalsin = false)
         {
             if (!ayarlarKalsin)

@@ -147,13 +147,18 @@ namespace BelsaNor.Controls
                     {
                         var result = await ServiceManager.PaylasimSil(secili.UserId, secili.ShareId);
                         
-                        await Application.Current.MainPage.Navigation.PopAllPopupAsync();
-                        if(result)
+                        // Closing the popup and the refresh touch the UI, so they go back to the
+                        // main thread.
+                        Device.BeginInvokeOnMainThread(async () =>
                         {
-                            // Only a successful delete sends the refresh message for the current
-                            // page, so its list is reloaded.
-                            MessagingCenter.Send((App)Application.Current, RootPage.Son.ToString() + "Refresh");
-                        }
+                            await Application.Current.MainPage.Navigation.PopAllPopupAsync();
+                            if(result)
+                            {
+                                // Only a successful delete sends the refresh message for the current
+                                // page, so its list is reloaded.
+                                MessagingCenter.Send((App)Application.Current, RootPage.Son.ToString() + "Refresh");
+                            }
+                        });
                        
                     });
                     

@@ -213,6 +213,7 @@ namespace BelsaNor.Provider
             }
             catch (Exception)
             {
+                DependencyService.Get<IToastMessage>().ShowMessageShort("Tekrar Deneyiniz!");
             }
         }
         public static async Task<string> Paylas(List<string> resimler, string aciklama)

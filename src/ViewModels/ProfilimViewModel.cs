@@ -3,13 +3,14 @@ using System.Threading.Tasks;
 using BelsaNor.Interface;
 using BelsaNor.Models;
 using BelsaNor.Provider;
+using Newtonsoft.Json;
 using Xamarin.Forms;
 
 namespace BelsaNor.ViewModels
 {
     /// <summary>
-    /// Edits the signed-in user's profile in place; Kullanici starts as the same object as
-    /// App.girisYapan, so field edits show there before saving.
+    /// Edits a copy of the signed-in user's profile; App.girisYapan takes the edits only once
+    /// they are saved.
     /// </summary>
     public class ProfilimViewModel : BaseViewModel
     {
@@ -26,7 +27,7 @@ namespace BelsaNor.ViewModels
         {
             IsBusy = false;
 
-            Kullanici = App.girisYapan;
+            Kullanici = JsonConvert.DeserializeObject<UserModel>(JsonConvert.SerializeObject(App.girisYapan));
         }
 
         public async Task Guncelle()
@@ -50,7 +51,7 @@ namespace BelsaNor.ViewModels
                         {
                             // Only a true result from ProfilGuncelle replaces the stored signed-in
                             // user; a false result gives no notice.
-                            App.girisYapan = Kullanici;
+                            App.girisYapan = JsonConvert.DeserializeObject<UserModel>(JsonConvert.SerializeObject(Kullanici));
                             DependencyService.Get<IToastMessage>().ShowMessage("Profiliniz Güncellendi!");
 
                         }

@@ -32,8 +32,9 @@ namespace BelsaNor.ViewModels
                     {
                         byte[] Data;
                         using (var memoryStream = new MemoryStream())
+                        using (var stream = ResimYuklePage.files[i].GetStream())
                         {
-                            ResimYuklePage.files[i].GetStream().CopyTo(memoryStream);
+                            stream.CopyTo(memoryStream);
                             Data = memoryStream.ToArray();
                         }
                         string str = Convert.ToBase64String(Data);

@@ -26,8 +26,9 @@ namespace BelsaNor.Views
             
             InitializeComponent();
 
-            // This subscription is made once per page instance and never removed. Its message name
-            // is built from RootPage.Son plus "Refresh".
+            // This subscription is made once per page instance. Its message name is built from
+            // RootPage.Son plus "Refresh"; the page it replaces stops listening first.
+            MessagingCenter.Unsubscribe<App>(Application.Current as App, $"{RootPage.Son}Refresh");
             MessagingCenter.Subscribe<App>(Application.Current as App, $"{RootPage.Son}Refresh", (sender) =>
             {
                 Device.BeginInvokeOnMainThread(() =>

@@ -19,8 +19,8 @@ namespace BelsaNor.Views
         {
             InitializeComponent();
             // The message name is built from RootPage.Son, so this page only reacts to the refresh
-            // sent for that value. This subscription is never removed and stays active while the
-            // page is off screen.
+            // sent for that value. The page it replaces stops listening first.
+            MessagingCenter.Unsubscribe<App>(Application.Current, RootPage.Son.ToString() + "Refresh");
             MessagingCenter.Subscribe(Application.Current, RootPage.Son.ToString() + "Refresh", (App sender) =>
             {
                Device.BeginInvokeOnMainThread(() =>

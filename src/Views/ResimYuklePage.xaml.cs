@@ -51,9 +51,8 @@ namespace BelsaNor.Views
                 await Task.Delay(300);
                 await CrossMedia.Current.Initialize();
 
-                // Picking from the gallery also requires a camera, so a device without one cannot
-                // pick photos here.
-                if (!CrossMedia.Current.IsCameraAvailable || !CrossMedia.Current.IsPickPhotoSupported)
+                // Picking from the gallery needs no camera, only a device that supports picking.
+                if (!CrossMedia.Current.IsPickPhotoSupported)
                 {
                     await DisplayAlert("Galeri Hatası", "Galeri Açılamıyor. Uygulama izinlerini kontrol ediniz..", "Tamam");
                     return;

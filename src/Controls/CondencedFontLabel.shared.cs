@@ -14,7 +14,7 @@ namespace BelsaNor.Controls
         {
             // Android looks up this font by path and the family name after '#', so that name must
             // match the file.
-            FontFamily = Device.RuntimePlatform == "Android"
+            FontFamily = Device.RuntimePlatform == Device.Android
               ? "Fonts/MyriadPro-Cond.otf#Myriad Pro Cond"
               : "Fonts/MyriadPro-Cond.otf";
              

@@ -6,7 +6,7 @@ namespace BelsaNor.Controls
     {
         public EditorWithScrollbar()
         {
-            FontFamily = Device.RuntimePlatform == "Android" ? "Fonts/MyriadPro-Regular.otf#Myriad Pro" : "Fonts/MyriadPro-Regular.otf";
+            FontFamily = Device.RuntimePlatform == Device.Android ? "Fonts/MyriadPro-Regular.otf#Myriad Pro" : "Fonts/MyriadPro-Regular.otf";
         }
     }
 }

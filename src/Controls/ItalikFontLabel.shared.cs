@@ -14,7 +14,7 @@ namespace BelsaNor.Controls
         {
             // Android resolves the font by asset path plus the family name after '#'; other
             // platforms use the path only.
-            FontFamily = Device.RuntimePlatform == "Android"
+            FontFamily = Device.RuntimePlatform == Device.Android
               ? "Fonts/MyriadPro-It.otf#Myriad Pro"
               : "Fonts/MyriadPro-It.otf";
              

@@ -14,7 +14,7 @@ namespace BelsaNor.Controls
         {
             // Android needs the family name after '#' to pick the face inside the file; other
             // platforms use only the path.
-            FontFamily = Device.RuntimePlatform == "Android"
+            FontFamily = Device.RuntimePlatform == Device.Android
               ? "Fonts/MyriadPro-Bold.otf#Myriad Pro"
               : "Fonts/MyriadPro-Bold.otf";
              

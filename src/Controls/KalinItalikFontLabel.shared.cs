@@ -14,7 +14,7 @@ namespace BelsaNor.Controls
         {
             // On Android the text after '#' must match the family name inside the font file, or
             // the font is not applied.
-            FontFamily = Device.RuntimePlatform == "Android"
+            FontFamily = Device.RuntimePlatform == Device.Android
               ? "Fonts/MyriadPro-BoldIt.otf#Myriad Pro"
               : "Fonts/MyriadPro-BoldIt.otf";
              

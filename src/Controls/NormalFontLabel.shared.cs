@@ -14,7 +14,7 @@ namespace BelsaNor.Controls
         {
             // Android resolves the font by asset path plus the family name after '#'; other
             // platforms take the file path alone.
-            FontFamily = Device.RuntimePlatform == "Android"
+            FontFamily = Device.RuntimePlatform == Device.Android
               ? "Fonts/MyriadPro-Regular.otf#Myriad Pro"
               : "Fonts/MyriadPro-Regular.otf";
              

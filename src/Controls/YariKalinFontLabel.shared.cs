@@ -14,7 +14,7 @@ namespace BelsaNor.Controls
         {
             // Android takes the name after '#' as the family to load from this file; other
             // platforms read only the path.
-            FontFamily = Device.RuntimePlatform == "Android"
+            FontFamily = Device.RuntimePlatform == Device.Android
               ? "Fonts/MyriadPro-Semibold.otf#Myriad Pro Light"
               : "Fonts/MyriadPro-Semibold.otf";
              

@@ -38,7 +38,7 @@ namespace BelsaNor.Controls
             lblisim.GestureRecognizers.Add(tapisim);
             Grid.SetRow(lblisim,0);
 
-            var frmadet = new CollectionView
+            var lstresimler = new CollectionView
             {
                 ItemsSource = model.Resimler,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -71,7 +71,7 @@ namespace BelsaNor.Controls
                     return stckt;
                 })
             };
-            Grid.SetRow(frmadet, 1);
+            Grid.SetRow(lstresimler, 1);
             var lblaciklama = new CondencedFontLabel() { HorizontalOptions = LayoutOptions.FillAndExpand, FontSize = 16, TextColor = Color.Black, Text=model.Aciklama };
             
             
@@ -80,13 +80,13 @@ namespace BelsaNor.Controls
             StackLayout stackto = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 5 };
 
             CondencedFontLabel lbltarih = new CondencedFontLabel() { FontSize = 16, TextColor = Color.Black,Text=model.Tarih};
-            KalinFontLabel lblbtarih = new KalinFontLabel() { FontSize = 16, TextColor = Color.Black, Text=" - "};
+            KalinFontLabel lblayrac = new KalinFontLabel() { FontSize = 16, TextColor = Color.Black, Text=" - "};
             // Shows the number of items in Resimler, for example 3 photos give "3 Resim".
-            NormalFontLabel lblstarih = new NormalFontLabel() { FontSize = 16, TextColor = Color.Black,Text=model.Resimler.Count.ToString()+" Resim"};
+            NormalFontLabel lblresimsayisi = new NormalFontLabel() { FontSize = 16, TextColor = Color.Black,Text=model.Resimler.Count.ToString()+" Resim"};
             
             stackto.Children.Add(lbltarih);
-            stackto.Children.Add(lblbtarih);
-            stackto.Children.Add(lblstarih);
+            stackto.Children.Add(lblayrac);
+            stackto.Children.Add(lblresimsayisi);
             // Without a signed-in user no delete button is added.
             if (App.girisYapan!=null)
             {
@@ -122,7 +122,7 @@ namespace BelsaNor.Controls
             Grid.SetRow(stackto, 3);
 
             grdr.Children.Add(lblisim);
-            grdr.Children.Add(frmadet);
+            grdr.Children.Add(lstresimler);
             grdr.Children.Add(lblaciklama);
             
             grdr.Children.Add(stackto);
@@ -169,11 +169,9 @@ namespace BelsaNor.Controls
         }
         private void ProfilAc(object sender, EventArgs e)
         {
-            var tag = ((TappedEventArgs)e).Parameter;
-
             // The tapped post becomes the selected member, which the profile view model reads
             // before the page opens.
-            ViewModels.UyeProfilViewModel.secilenUye =(ShareItemModel)tag;
+            ViewModels.UyeProfilViewModel.secilenUye =(ShareItemModel)((TappedEventArgs)e).Parameter;
             RootPage.NavigateAsync(Models.MenuType.UyeProfil, false);
         }
 
@@ -182,14 +180,12 @@ namespace BelsaNor.Controls
             // The sender is the tapped Image; its source is needed to find where the viewer should
             // start.
             var img = (Image)sender;
-            var tag = ((TappedEventArgs)e).Parameter;
-
             var pht = new List<Photo>();
-            var ur = (ShareItemModel)tag;
+            var gonderi = (ShareItemModel)((TappedEventArgs)e).Parameter;
 
-            foreach(var item in ur.Resimler)
+            foreach(var item in gonderi.Resimler)
             {
-                pht.Add(new Photo{URL=item,Title=ur.Aciklama});
+                pht.Add(new Photo{URL=item,Title=gonderi.Aciklama});
             }
 
             // The viewer opens at the tapped photo by matching its URI against the photo URLs;

@@ -165,7 +165,7 @@ namespace BelsaNor.Provider
 
                 string json = JsonConvert.SerializeObject(oModel);
 
-                HttpResponseMessage response = await client.PostAsync(serviceApiUrl + "OturumuKapat", new StringContent(json, Encoding.UTF8, "application/json"));
+                await client.PostAsync(serviceApiUrl + "OturumuKapat", new StringContent(json, Encoding.UTF8, "application/json"));
             }
             catch (Exception)
             {
@@ -209,7 +209,7 @@ namespace BelsaNor.Provider
 
                 string json = JsonConvert.SerializeObject(oModel);
 
-                HttpResponseMessage response = await client.PostAsync(serviceApiUrl + "MailGonder", new StringContent(json, Encoding.UTF8, "application/json"));                
+                await client.PostAsync(serviceApiUrl + "MailGonder", new StringContent(json, Encoding.UTF8, "application/json"));                
             }
             catch (Exception)
             {

@@ -213,7 +213,7 @@ namespace BelsaNor.Views
                 // shifts the later ones down one index, and the redraw below moves them into the
                 // earlier slots. An index out of range is ignored and the slots are redrawn
                 // anyway.
-                files.RemoveAt(Convert.ToInt32(((Xamarin.Forms.TappedEventArgs)(e)).Parameter));
+                files.RemoveAt(Convert.ToInt32(((TappedEventArgs)e).Parameter));
             }
             catch (Exception)
             {

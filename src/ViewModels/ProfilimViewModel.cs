@@ -50,7 +50,7 @@ namespace BelsaNor.ViewModels
                         if (await ServiceManager.ProfilGuncelle(Kullanici))
                         {
                             // Only a true result from ProfilGuncelle replaces the stored signed-in
-                            // user; a false result gives no notice.
+                            // user; on a false result ProfilGuncelle has already shown the reason.
                             App.girisYapan = JsonConvert.DeserializeObject<UserModel>(JsonConvert.SerializeObject(Kullanici));
                             DependencyService.Get<IToastMessage>().ShowMessage("Profiliniz Güncellendi!");
 

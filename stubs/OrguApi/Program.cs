@@ -12,7 +12,7 @@ public static class OrguApi
     class Uye
     {
         public int Id;
-        public string AdSoyad, Eposta, KullaniciAdi, Sifre, Tur;
+        public string AdSoyad, Eposta, KullaniciAdi, Sifre;
         public List<string> TakipEdilenler = new(), TakipEdenler = new();
         public HashSet<string> PushIdler = new();
     }
@@ -91,7 +91,7 @@ public static class OrguApi
                     return (false, null, "Bu e-posta adresi ile kayıtlı bir üye var.");
                 if (KullaniciAdiAlinmis(Al("KullaniciAdi"), null))
                     return (false, null, "Bu kullanıcı adı kullanılıyor.");
-                var uye = new Uye { Id = uyeler.Count + 1, AdSoyad = Al("isim"), Eposta = eposta, KullaniciAdi = Al("KullaniciAdi"), Sifre = Al("sifre"), Tur = tur };
+                var uye = new Uye { Id = uyeler.Count + 1, AdSoyad = Al("isim"), Eposta = eposta, KullaniciAdi = Al("KullaniciAdi"), Sifre = Al("sifre") };
                 PushEkle(uye, Al("PlayerID"));
                 uyeler.Add(uye);
                 return (true, UyeModel(uye), null);
